@@ -7,7 +7,7 @@ internal partial class Module
     {
         if (_Ptr != null)
         {
-            *(int*)_Ptr = *(int*)_Val;
+            *_Ptr = *_Val;
         }
     }
 
