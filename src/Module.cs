@@ -33,11 +33,9 @@ internal partial class Module
 
     public static unsafe void DestroyNode(std.qp._Node* node)
     {
-        boost.detail.sp_counted_base* counter;
         // The node's stored value starts 8 bytes in; its shared-count pointer sits 4 bytes past
-        // that.
-        std.qp._Node* value = (std.qp._Node*)((nint)node + 8);
-        counter = *(boost.detail.sp_counted_base**)((nint)value + 4);
+        // that, at 12.
+        boost.detail.sp_counted_base* counter = *(boost.detail.sp_counted_base**)((nint)node + 12);
         if (counter != null)
         {
             hts(counter);
