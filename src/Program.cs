@@ -13,7 +13,7 @@ internal static class Program
         Module.dcw = system;
 
         float* white = stackalloc float[] { 1, 1, 1 };
-        TextOverlay* overlay = (TextOverlay*)NativeMemory.AllocZeroed(56);
+        TextOverlay* overlay = (TextOverlay*)NativeMemory.AllocZeroed((nuint)sizeof(TextOverlay));
         *(byte*)((nint)overlay + 4) = 1;
         *(float**)((nint)overlay + 44) = white;
         *(int*)((nint)overlay + 52) = a[6];
@@ -21,9 +21,9 @@ internal static class Program
         std.qr allocator;
         std.qo other;
         Module.ConvertAllocator(&allocator, &other);
-        std.qp._Node* node = (std.qp._Node*)NativeMemory.AllocZeroed(20);
+        std.qp._Node* node = (std.qp._Node*)NativeMemory.AllocZeroed((nuint)sizeof(std.qp._Node));
         Module.ConstructNodePointer((std.qp._Node**)node, &node);
-        boost.detail.sp_counted_base* count = (boost.detail.sp_counted_base*)NativeMemory.AllocZeroed(16);
+        boost.detail.sp_counted_base* count = (boost.detail.sp_counted_base*)NativeMemory.AllocZeroed((nuint)sizeof(boost.detail.sp_counted_base));
         *(int*)count = 1;
         *(TextOverlay**)((nint)count + 8) = overlay;
         *(boost.detail.sp_counted_base**)((nint)node + 12) = count;

@@ -19,7 +19,7 @@ internal partial class Module
 {
     public static unsafe int FMOD_System_Create(FMOD_SYSTEM** system)
     {
-        *system = (FMOD_SYSTEM*)NativeMemory.AllocZeroed(4);
+        *system = (FMOD_SYSTEM*)NativeMemory.AllocZeroed((nuint)sizeof(FMOD_SYSTEM));
         Console.WriteLine("sound: created");
         return 0;
     }

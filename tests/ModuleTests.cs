@@ -6,7 +6,7 @@ public unsafe class ModuleTests
     [Fact]
     public void PlacesTextByAlignmentAgainstWindowSize()
     {
-        TextOverlay* o = (TextOverlay*)NativeMemory.AllocZeroed(56);
+        TextOverlay* o = (TextOverlay*)NativeMemory.AllocZeroed((nuint)sizeof(TextOverlay));
         int* xy = (int*)((nint)o + 20);
         Module.Resize(o, 640, 480);
         Module.SetAlignment(o, 1, 1, 5, -10);
@@ -25,7 +25,7 @@ public unsafe class ModuleTests
         StringWriter output = new();
         Console.SetOut(output);
         float* color = stackalloc float[] { 0, 1, 1 };
-        TextOverlay* o = (TextOverlay*)NativeMemory.AllocZeroed(56);
+        TextOverlay* o = (TextOverlay*)NativeMemory.AllocZeroed((nuint)sizeof(TextOverlay));
         *(float**)((nint)o + 44) = color;
         *(int*)((nint)o + 52) = 7;
         Module.SetAlignment(o, 0, 4, 5, 10);
@@ -55,16 +55,16 @@ public unsafe class ModuleTests
     {
         std.qr a;
         Assert.True(Module.ConvertAllocator(&a, null) == &a);
-        std.qp._Node* node = (std.qp._Node*)NativeMemory.AllocZeroed(20);
+        std.qp._Node* node = (std.qp._Node*)NativeMemory.AllocZeroed((nuint)sizeof(std.qp._Node));
         Module.ConstructNodePointer((std.qp._Node**)node, &node);
         Assert.Equal((nint)node, *(nint*)node);
-        int* count = (int*)NativeMemory.AllocZeroed(16);
+        int* count = (int*)NativeMemory.AllocZeroed((nuint)sizeof(boost.detail.sp_counted_base));
         *count = 3;
         *(int**)((nint)node + 12) = count;
         Module.DeleteNode(node, 0);
         Assert.Equal(2, *count);
         Module.DeleteNode(node, 1);
         Assert.Equal(1, *count);
-        Module.DeleteNode((std.qp._Node*)NativeMemory.AllocZeroed(20), 1);
+        Module.DeleteNode((std.qp._Node*)NativeMemory.AllocZeroed((nuint)sizeof(std.qp._Node)), 1);
     }
 }
