@@ -4,7 +4,7 @@ internal static class Program
 {
     public static unsafe int Main(string[] args)
     {
-        int[] a = Array.ConvertAll(args, int.Parse);
+        int[] numbers = Array.ConvertAll(args, int.Parse);
         FMOD.System* system;
         if (Module.CreateSoundSystem(&system) != 0)
         {
@@ -16,7 +16,7 @@ internal static class Program
         TextOverlay* overlay = (TextOverlay*)NativeMemory.AllocZeroed((nuint)sizeof(TextOverlay));
         *(byte*)((nint)overlay + 4) = 1;
         *(float**)((nint)overlay + 44) = white;
-        *(int*)((nint)overlay + 52) = a[6];
+        *(int*)((nint)overlay + 52) = numbers[6];
 
         std.qr allocator;
         std.qo other;
@@ -28,8 +28,8 @@ internal static class Program
         *(TextOverlay**)((nint)count + 8) = overlay;
         *(boost.detail.sp_counted_base**)((nint)node + 12) = count;
 
-        Module.Resize(overlay, a[0], a[1]);
-        Module.SetAlignment(overlay, a[2], a[3], a[4], a[5]);
+        Module.Resize(overlay, numbers[0], numbers[1]);
+        Module.SetAlignment(overlay, numbers[2], numbers[3], numbers[4], numbers[5]);
         Module.Render(overlay);
         Module.UpdateSoundSystem();
 

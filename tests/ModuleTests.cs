@@ -53,8 +53,8 @@ public unsafe class ModuleTests
     [Fact]
     public void NodeLinksItselfAndReleasesOneShare()
     {
-        std.qr a;
-        Assert.True(Module.ConvertAllocator(&a, null) == &a);
+        std.qr allocator;
+        Assert.True(Module.ConvertAllocator(&allocator, null) == &allocator);
         std.qp._Node* node = (std.qp._Node*)NativeMemory.AllocZeroed((nuint)sizeof(std.qp._Node));
         Module.ConstructNodePointer((std.qp._Node**)node, &node);
         Assert.Equal((nint)node, *(nint*)node);
